@@ -184,9 +184,6 @@ namespace SelveVia
 
         public void GetListPhone(string C_Phone)//（主动拨打客户电话向功能）
         {
-            // Dialling always uses the first plugged-in box. Indexing element 0 throws if no box
-            // has been added.
-            Channel cur = (Channel)ChannelArray[0];
             if (string.IsNullOrEmpty(C_Phone))
             {
                 MessageBox.Show("请输入呼叫手机号码！");
@@ -199,7 +196,9 @@ namespace SelveVia
                     MessageBox.Show("请插入来电精灵！");
                     return;
                 }
-                else if (strLineType == "FI3002B" && cur != null)
+                // Dialling always uses the first plugged-in box, taken once there is one.
+                Channel cur = (Channel)ChannelArray[0];
+                if (strLineType == "FI3002B" && cur != null)
                 {
                     // Column 2 is the state column. "摘机" is the text HookOff writes there.
                     if (Linelist.Items[cur._lineID].SubItems[2].Text != "摘机")
@@ -355,8 +354,12 @@ namespace SelveVia
         //最小化缩小任务栏
         private void FrmCallerWizard_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is always cancelled and the window goes to the tray. Leaving the program
-            // goes through the exit menu and Application.Exit.
+            // The user's own close is cancelled and the window goes to the tray. Leaving the
+            // program goes through the exit menu and Application.Exit, which is not cancelled.
+            if (e.CloseReason != CloseReason.UserClosing)
+            {
+                return;
+            }
             e.Cancel = true;
             this.Hide();                      
             this.ShowInTaskbar = false;
@@ -530,11 +533,12 @@ namespace SelveVia
                         break;
                     }
                 }
-                // After a removal, the displayed numbers are rewritten to the current row
-                // positions.
+                // After a removal, the displayed numbers and the channels' line IDs are rewritten
+                // to the current row positions.
                 for (Int32 i = 0; i < Linelist.Items.Count; i++)
                 {
                     Linelist.Items[i].SubItems[(Int32)eColums.COL_LINE_ID].Text = i.ToString();
+                    ((Channel)Linelist.Items[i].Tag)._lineID = i;
                 }
                 this.Icon = SelveVia.Properties.Resources.UPhoneBox;
                 notifyIcon1.Icon = SelveVia.Properties.Resources.UPhoneBox;

@@ -303,10 +303,20 @@ public class CallerWizardTests : IDisposable
         ToolStripMenuItem exit = Get<ToolStripMenuItem>("toolStripMenuItem2");
         Run(exit.PerformClick, DialogResult.No);
         Assert.True(exit.Enabled && form.Visible);
-        Run(exit.PerformClick, DialogResult.Yes);
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) => { timer.Stop(); Run(exit.PerformClick, DialogResult.Yes); };
+        timer.Start();
+        Application.Run(form);
+        timer.Dispose();
         Assert.Equal(new[] { "是否要退出系统", "是否要退出系统" }, shown);
-        Assert.True(form.IsDisposed);
         Assert.Equal(new[] { "CloseDevice", "CloseLogFile" }, DeviceLog().Skip(2));
+    }
+
+    [Fact]
+    public void ApplicationExitClosesTheWindowInsteadOfHidingIt()
+    {
+        Application.Exit();
+        Assert.True(form.IsDisposed);
     }
 
     [Fact]
