@@ -743,10 +743,10 @@ namespace SelveVia
                         callwizardBLL.Add(callwizardmodel);
                     }                    
                 }
+                Linelist.Items[channel._lineID].SubItems[(int)eColums.COL_CALLER].Text = "";
+                Linelist.Items[channel._lineID].SubItems[(int)eColums.COL_DTMF].Text = "";
+                channel._strDTMF = "";
             }
-            Linelist.Items[channel._lineID].SubItems[(int)eColums.COL_CALLER].Text = "";
-            Linelist.Items[channel._lineID].SubItems[(int)eColums.COL_DTMF].Text = "";
-            channel._strDTMF = "";
             // Shared per-call state is reset here, so the next call starts empty.
             FilePath = "";//录音路径
             phone = "";//挂机清空本次对话意向客户手机号码
@@ -769,7 +769,10 @@ namespace SelveVia
                 channel._bRecording = true;
                 String file = GetFileName(channel._lineID);
 
-                Phonic_usb.RecordFile(channel._handle, file, 0);
+                if (file != "")
+                {
+                    Phonic_usb.RecordFile(channel._handle, file, 0);
+                }
                 // Each hook-off appends a file name and a trailing comma. HangUp takes element 0
                 // of the split, so only the first recording since the last reset is stored in the
                 // database.

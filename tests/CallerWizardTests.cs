@@ -139,6 +139,9 @@ public class CallerWizardTests : IDisposable
     public void UnpluggingOneOfTwoBoxesKeepsTheOtherOnItsRow()
     {
         Device("plugin 1 3", "plugin 2 3", "plugout 1", "ring 2", "plugin 3 4", "ring 3");
+        Get<TextBox>("txtPhoneNumBox").Text = "13911110002";
+        Device("hangup 1");
+        Assert.Equal("", Get<TextBox>("txtPhoneNumBox").Text);
         Assert.Equal(new[] { "0", "FI3001B", "振铃 1", "", "" }, Row(0));
         Assert.Equal(new[] { "1", "FI3101A", "振铃 1", "", "" }, Row(1));
     }
