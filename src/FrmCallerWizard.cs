@@ -200,8 +200,8 @@ namespace SelveVia
                 Channel cur = (Channel)ChannelArray[0];
                 if (strLineType == "FI3002B" && cur != null)
                 {
-                    // Column 2 is the state column. "摘机" is the text HookOff writes there.
-                    if (Linelist.Items[cur._lineID].SubItems[2].Text != "摘机")
+                    // "摘机" is the text HookOff writes to the state column.
+                    if (Linelist.Items[cur._lineID].SubItems[(Int32)eColums.COL_STATE].Text != "摘机")
                     {
                         MessageBox.Show("请摘机,在呼叫号码！");
                         return;
@@ -243,7 +243,7 @@ namespace SelveVia
                 Channel cur = (Channel)ChannelArray[0];
                 if (strLineType == "FI3002B" && cur != null)
                 {
-                    if (Linelist.Items[cur._lineID].SubItems[2].Text != "摘机")
+                    if (Linelist.Items[cur._lineID].SubItems[(Int32)eColums.COL_STATE].Text != "摘机")
                     {
                         MessageBox.Show("请摘机,在呼叫号码！");
                         return;
