@@ -109,27 +109,25 @@ namespace SelveVia
         // 根据行编号产生录音的文件名
         private String GetFileName(Int32 lineID)
         {
-            String tm = "";
+            String fullName = "";
             try
             {
                 DateTime now = DateTime.Now;
-                string CallerWizardPath = SuccessfulLogin.GetCallerWizardPath();
-                string path = CallerWizardPath;
+                string path = SuccessfulLogin.GetCallerWizardPath();
 
-                CallerWizardPath += "-";
-                // This assignment replaces the root path, so the file name starts with the year
-                // and only the folder part keeps the root. Example: line 2 at 09:05:07.045 gives
+                // The file name starts with the year and only the folder part keeps the root.
+                // Example: line 2 at 09:05:07.045 gives
                 // root\yyyy\MM\dd\002\yyyy-MM-dd-09-05-07-45-002.wav. The "d2" format pads
                 // milliseconds below 10 only, so 123 stays three digits.
-                CallerWizardPath = now.Year.ToString("d4");
+                string fileName = now.Year.ToString("d4");
                 path += "\\";
                 path += now.Year.ToString("d4");
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Month.ToString("d2");
+                fileName += "-";
+                fileName += now.Month.ToString("d2");
                 path += "\\";
                 path += now.Month.ToString("d2");
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Day.ToString("d2");
+                fileName += "-";
+                fileName += now.Day.ToString("d2");
                 path += "\\";
                 path += now.Day.ToString("d2");
                 path += "\\";
@@ -140,25 +138,25 @@ namespace SelveVia
                 path += "\\";
 
 
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Hour.ToString("d2");
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Minute.ToString("d2");
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Second.ToString("d2");
-                CallerWizardPath += "-";
-                CallerWizardPath += now.Millisecond.ToString("d2");
-                CallerWizardPath += "-";
-                CallerWizardPath += lineID.ToString("d3");
-                CallerWizardPath += ".wav";
+                fileName += "-";
+                fileName += now.Hour.ToString("d2");
+                fileName += "-";
+                fileName += now.Minute.ToString("d2");
+                fileName += "-";
+                fileName += now.Second.ToString("d2");
+                fileName += "-";
+                fileName += now.Millisecond.ToString("d2");
+                fileName += "-";
+                fileName += lineID.ToString("d3");
+                fileName += ".wav";
 
-                tm = path + CallerWizardPath;
+                fullName = path + fileName;
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
             }
-            return tm;
+            return fullName;
         }
 
         /// <summary>
