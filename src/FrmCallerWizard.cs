@@ -719,7 +719,7 @@ namespace SelveVia
                         if (phone.Length == 11)
                         {
                             BLL_SMSTemplates smsTempBLL = new BLL_SMSTemplates(); //产生短信记录
-                            string strMsg = smsTempBLL.GenerateHangUPEventSMS(phone);
+                            smsTempBLL.GenerateHangUPEventSMS(phone);
                         }
                     }
                     if (!string.IsNullOrEmpty(channel._strDTMF) && !string.IsNullOrEmpty(BcPhone))
@@ -749,7 +749,6 @@ namespace SelveVia
             FilePath = "";//录音路径
             phone = "";//挂机清空本次对话意向客户手机号码
             BcPhone = "";//挂断电话清空本次拨出的客户号码
-            FilePath = "";//最后挂机清空录音路径
             txtPhoneNumBox.Text = "";//挂断电话清空WinForm拨出的电话号码
         }
 
