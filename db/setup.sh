@@ -9,6 +9,8 @@ db=$(part Database) user=$(part Username) password=$(part Password)
 if ! pg_isready -q -h 127.0.0.1; then
     version=$(ls /usr/lib/postgresql | sort -n | tail -1)
     pg_lsclusters -h | grep -q "^$version main" || pg_createcluster "$version" main
+    # A machine restored from a copy can keep a stopped server's socket lock, which blocks the start.
+    pg_lsclusters -h | grep -q "^$version main .*down" && rm -f /var/run/postgresql/.s.PGSQL.*.lock
     pg_ctlcluster "$version" main start
 fi
 sql() { runuser -u postgres -- psql -qtA "$@"; }
